@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Shake : MonoBehaviour
+{
+    public Animator camAnim;
+
+    public void CamShake()
+    {
+        camAnim.SetTrigger("shake");
+    }
+}
