@@ -28,7 +28,7 @@ public class Swipe : MonoBehaviour
             }
             // A touch that ends higher than it began is a swipe up; no jump while paused or dead.
             if (touch.phase == TouchPhase.Ended && touch.position.y > startTouch.y && Pause.jump && PlayerContr.DoubleJump) {
-                rb.velocity = new Vector2(rb.velocity.x, Jump * Time.deltaTime);
+                rb.AddForce(new Vector2(0f, Jump));
             }
         }
     }

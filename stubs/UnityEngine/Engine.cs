@@ -181,6 +181,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            Load();
             Time.deltaTime = (float)(frame * Time.timeScale);
             clock += frame * Time.timeScale;
             unscaled += frame;
@@ -200,15 +201,21 @@ namespace UnityEngine
                 objects.Remove(go);
             }
             doomed.Clear();
-            if (SceneManager.pending != null) {
-                string scene = SceneManager.pending;
-                SceneManager.pending = null;
-                objects.ForEach(g => g.destroyed = true);
-                objects.Clear();
-                routines.Clear();
-                Console.WriteLine("scene " + scene);
-                SceneManager.scenes[scene]();
-            }
+            Load();
+        }
+
+        /// <summary>Builds the scene that LoadScene asked for, in place of the current one.</summary>
+        static void Load()
+        {
+            if (SceneManager.pending == null) return;
+            string scene = SceneManager.pending;
+            SceneManager.pending = null;
+            objects.ForEach(g => g.destroyed = true);
+            objects.Clear();
+            routines.Clear();
+            SceneManager.active = scene;
+            Console.WriteLine("scene " + scene);
+            SceneManager.scenes[scene]();
         }
 
         /// <summary>Sends the message to every enabled behaviour of the live objects, starting new ones first.</summary>
@@ -278,6 +285,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>What the host registers: a builder for each scene name.</summary>
         public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string pending;
+        public static string active;
         public static void LoadScene(string sceneName) => pending = sceneName;
     }
 }

@@ -13,6 +13,7 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 left => new Vector2(-1f, 0f);
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator *(Vector2 v, float f) => new Vector2(v.x * f, v.y * f);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
@@ -52,6 +53,10 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
+        internal Vector2 force;
+
+        /// <summary>Pushes the body over the next physics step, as on a mass of 1.</summary>
+        public void AddForce(Vector2 f) => force = force + f;
     }
 
     public class Collider2D : Behaviour
@@ -92,8 +97,10 @@ namespace UnityEngine
             foreach (GameObject go in Engine.Live()) {
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 if (body == null) continue;
+                body.velocity = body.velocity + body.force * dt;
+                body.force = new Vector2();
                 body.velocity.y -= 9.81f * body.gravityScale * dt;
-                Vector3 from = go.transform.position, to = from + body.velocity * dt;
+                Vector3 from = go.transform.position, to = from + (Vector3)(body.velocity * dt);
                 BoxCollider2D box = go.GetComponent<BoxCollider2D>();
                 if (box != null && !box.isTrigger && body.velocity.y <= 0) {
                     float half = box.size.y / 2;
