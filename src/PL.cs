@@ -11,8 +11,8 @@ public class PL : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-       // Takes its Shake from the object tagged Obstacle.
-       shake = GameObject.FindGameObjectWithTag("Obstacle").GetComponent<Shake>();
+       // Takes its Shake from the object tagged ScreenShake.
+       shake = GameObject.FindGameObjectWithTag("ScreenShake").GetComponent<Shake>();
     }
 
     // Update is called once per frame

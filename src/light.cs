@@ -4,11 +4,14 @@ using UnityEngine;
 
 public class light : MonoBehaviour
 {
+    private GameObject theLightning;
+
     // Start is called before the first frame update
     void Start()
     {
         // Hides the lightning at start; the coroutine shows it after 15 seconds of scaled time.
-        GameObject.FindGameObjectWithTag("light").SetActive(false);
+        theLightning = GameObject.FindGameObjectWithTag("light");
+        theLightning.SetActive(false);
     }
 
     // Update is called once per frame
@@ -20,6 +23,6 @@ public class light : MonoBehaviour
     IEnumerator lightning()
     {
         yield return new WaitForSeconds(15f);
-        GameObject.FindGameObjectWithTag("light").SetActive(true);
+        theLightning.SetActive(true);
     }
 }
