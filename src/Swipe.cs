@@ -19,6 +19,7 @@ public class Swipe : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Scaled by deltaTime, as Moon's speeds are: moveSpeed 250 runs 5 units a second.
         rb.velocity = new Vector2(moveSpeed * Time.deltaTime, rb.velocity.y);
 
         if (Input.touchCount > 0) {

@@ -171,6 +171,8 @@ public class GameTests
         weed.transform.position = new Vector2(-7, 0);
         Do("wait 0.02");
         Assert.False(weed.activeSelf);
+        RandomObjectPooler plants = Get<PlantGen>().randomPool;
+        Assert.Contains(weed, Enumerable.Range(0, 3).Select(i => Meet(plants.GetPooledObject(), 100)));
         float firstX = platforms[0].transform.position.x;
         Player.transform.position = new Vector2(60, 0);
         Do("wait 0.1");

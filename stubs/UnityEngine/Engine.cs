@@ -232,7 +232,7 @@ namespace UnityEngine
                     }
         }
 
-        public static void Message(GameObject go, string message, object arg)
+        internal static void Message(GameObject go, string message, object arg)
         {
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour b) Call(b, message, arg);
