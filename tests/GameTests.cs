@@ -39,13 +39,17 @@ public class GameTests
     static GameObject Player => GameObject.FindGameObjectWithTag("Player");
     static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
-    /// <summary>Moves the object onto the player, or beside it, and activates it.</summary>
-    static GameObject Meet(GameObject go, float dx = 0.5f)
+    /// <summary>Moves the object there and activates it.</summary>
+    static GameObject Place(GameObject go, Vector2 at)
     {
-        go.transform.position = new Vector2(Player.transform.position.x + dx, Player.transform.position.y);
+        go.transform.position = at;
         go.SetActive(true);
         return go;
     }
+
+    /// <summary>Places the object onto the player, or beside it.</summary>
+    static GameObject Meet(GameObject go, float dx = 0.5f) =>
+        Place(go, new Vector2(Player.transform.position.x + dx, Player.transform.position.y));
 
     /// <summary>Keeps the player standing on the start floor, knocking obstacles out.</summary>
     static void Stand(bool safe)
@@ -72,9 +76,7 @@ public class GameTests
     static GameObject Take(RandomObjectPooler pool, Func<GameObject, bool> wanted)
     {
         for (GameObject go; ;) {
-            go = pool.GetPooledObject();
-            go.transform.position = new Vector2(1000, 1000);
-            go.SetActive(true);
+            go = Place(pool.GetPooledObject(), new Vector2(1000, 1000));
             if (wanted(go)) return go;
         }
     }
@@ -390,9 +392,7 @@ public class GameTests
     {
         Load("SampleScene");
         Stand(true);
-        GameObject spike = Get<SpikeGen>().spikePool.GetPooledObject();
-        spike.transform.position = new Vector2(-20, -4.6f);
-        spike.SetActive(true);
+        GameObject spike = Place(Get<SpikeGen>().spikePool.GetPooledObject(), new Vector2(-20, -4.6f));
         Transform plunger = UnityEngine.Object.Instantiate(Get<PlungerSpawn>().powerUp, new Vector2(-30, 4), Quaternion.identity).transform;
         Transform bird = Get<bird>().transform, follower = Get<follow>().transform, enemy = GameObject.Find("Enemy(Clone)").transform;
         float enemyX = enemy.position.x, away = Distance(follower, Player.transform);
@@ -462,9 +462,7 @@ public class GameTests
         Load("SampleScene");
         CharMove character = Get<CharMove>();
         float health = CharMove.health;
-        GameObject spike = Get<SpikeGen>().spikePool.GetPooledObject();
-        spike.transform.position = character.transform.position;
-        spike.SetActive(true);
+        Place(Get<SpikeGen>().spikePool.GetPooledObject(), character.transform.position);
         Do("wait 0.02");
         Assert.Equal(health - 1, CharMove.health);
         Do("click CharMove.moveUp");
