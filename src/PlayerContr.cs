@@ -35,6 +35,7 @@ public class PlayerContr : MonoBehaviour
     /// </summary>
     public static float Health = 2f;
     private float newHealth;
+    private int bonus;
     public Swipe speed;
     private Shake shake;
     private PowerUpGen thePowerGen;
@@ -51,6 +52,9 @@ public class PlayerContr : MonoBehaviour
         powerTimer.SetActive(false);
         magnetTimer.SetActive(false);
         Health = 2f;
+        // A new run starts from the first milestone, with slow obstacles.
+        mileStone = 0f;
+        Obstacle.upDown = 1f;
         killed = false;
         thePowerGen = FindObjectOfType<PowerUpGen>();
     }
@@ -58,8 +62,9 @@ public class PlayerContr : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The score is the distance run; the 5.89 offset makes a start at x = -5.89 score 0.
-        Score.scoreValue = (int) (5.89f + transform.position.x);
+        // The score is the distance run plus the power bonuses; the 5.89 offset makes a start at
+        // x = -5.89 score 0.
+        Score.scoreValue = (int) (5.89f + transform.position.x) + bonus;
         // Every mileStoneDistance units (100), a power-up spawns 3 units above the floor
         // generator, unless the floor is off.
         if (transform.position.x > mileStone) {
@@ -165,7 +170,7 @@ public class PlayerContr : MonoBehaviour
         PowerUp = true;
         Goal.goal = true;
         speed.moveSpeed = 450f;
-        Score.scoreValue = Score.scoreValue + 50;
+        bonus = bonus + 50;
         shield.SetActive(true);
         powerTimer.SetActive(true);
         yield return new WaitForSeconds(4f);

@@ -21,8 +21,6 @@ public class GameTests
         UnityEngine.Random.InitState(7);
         Input.touches = new Touch[0];
         Engine.quit = false;
-        PlayerContr.mileStone = 0;
-        Obstacle.upDown = 1f;
         CloudGen.active = false;
         Score.scoreValue = 0;
         Host.Register();
@@ -229,6 +227,7 @@ public class GameTests
         pc.powerTimer.GetComponent<Point>().time = 1;
         Meet(GameObject.FindGameObjectWithTag("Power"));
         Do("wait 0.1");
+        Assert.Equal((int)(5.89f + Player.transform.position.x) + 50, Score.scoreValue);
         Assert.Equal(0f, pc.Damage);
         Assert.Equal(450f, swipe.moveSpeed);
         Assert.True(pc.shield.activeSelf && pc.powerTimer.activeSelf);
@@ -417,6 +416,11 @@ public class GameTests
         Player.transform.position = new Vector2(3001, -5.5f);
         Do("wait 0.02");
         Assert.Equal(11f, Obstacle.upDown);
+        Player.transform.position = new Vector2(0, -5.5f);
+        Do("click Pause.restart");
+        Do("wait 2.5");
+        Assert.Equal(1f, Obstacle.upDown);
+        Assert.Equal(100f, PlayerContr.mileStone);
     }
 
     static float Distance(Transform a, Transform b) =>
