@@ -26,6 +26,9 @@ public class Pause : MonoBehaviour
         revive.SetBool("endRevive", false);
         reviveScreen.SetActive(false);
         gameOver.SetActive(false);
+        // A new run has no checkpoint yet.
+        PlayerPrefs.DeleteKey("posX");
+        PlayerPrefs.DeleteKey("posY");
     }
 
     // Update is called once per frame
@@ -83,8 +86,8 @@ public class Pause : MonoBehaviour
     }
 
     IEnumerator spwn () {
-        // Returns the player to the last checkpoint saved by PlayerContr, or to 0,0 if none was
-        // saved.
+        // Returns the player to the last checkpoint saved by PlayerContr in this run, or to 0,0 if
+        // none was saved.
         player.transform.position = new Vector2(PlayerPrefs.GetFloat("posX"), PlayerPrefs.GetFloat("posY"));
         // One second with zero damage lets the player land without losing the restored health.
         player.Damage = 0;

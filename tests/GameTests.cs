@@ -322,12 +322,17 @@ public class GameTests
     [Fact]
     public void RespawnBuysARevivalAtTheCheckpointWithFiveHundredCandies()
     {
-        PlayerPrefs.SetFloat("candycount", 600);
-        PlayerPrefs.SetFloat("posX", 3);
-        PlayerPrefs.SetFloat("posY", -5.5f);
+        PlayerPrefs.SetFloat("candycount", 1100);
+        PlayerPrefs.SetFloat("posX", 30);
         Load("SampleScene");
         PlayerContr pc = Get<PlayerContr>();
         Pause pause = Get<Pause>();
+        PlayerContr.Health = 0;
+        Do("wait 0.1");
+        Do("click Pause.Respawn");
+        Assert.Equal(0f, Player.transform.position.x);
+        PlayerPrefs.SetFloat("posX", 3);
+        PlayerPrefs.SetFloat("posY", -5.5f);
         PlayerContr.Health = 0;
         Do("wait 0.1");
         Do("click Pause.Respawn");
