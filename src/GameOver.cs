@@ -13,13 +13,14 @@ public class GameOver : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits 2 seconds, triggers the fade, then quits 1 second later.
+    /// Waits 2 seconds, triggers the fade, then quits 1 second later, in real time, as the run is
+    /// frozen while dead.
     /// </summary>
     IEnumerator LoadScene()
     {
-        yield return new WaitForSeconds(2f);
+        yield return new WaitForSecondsRealtime(2f);
         TransitionAnim.SetTrigger("end");
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSecondsRealtime(1f);
         Application.Quit();
     }
 }

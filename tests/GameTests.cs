@@ -356,7 +356,8 @@ public class GameTests
     public void GameOverPanelFadesAndQuits()
     {
         Load("SampleScene");
-        Stand(true);
+        PlayerContr.Health = 0;
+        Do("wait 0.1");
         Do("click Pause.end");
         Assert.True(Get<Pause>().gameOver.activeSelf);
         Do("wait 2.1");

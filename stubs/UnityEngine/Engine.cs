@@ -147,6 +147,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+    }
+
     public static class Time
     {
         public static float time, deltaTime, fixedUnscaledTime, timeScale = 1f;
@@ -194,7 +200,7 @@ namespace UnityEngine
             }
             Send("Update");
             foreach (Routine r in routines.ToArray())
-                if (!r.owner.gameObject.activeInHierarchy || clock >= r.until - 1e-6 && !Advance(r)) routines.Remove(r);
+                if (!r.owner.gameObject.activeInHierarchy || (r.real ? unscaled : clock) >= r.until - 1e-6 && !Advance(r)) routines.Remove(r);
             Send("LateUpdate");
             foreach (GameObject go in doomed) {
                 go.destroyed = true;
@@ -256,7 +262,7 @@ namespace UnityEngine
             if (Advance(r)) routines.Add(r);
         }
 
-        /// <summary>Runs the routine to its next yield; WaitForSeconds waits in scaled time.</summary>
+        /// <summary>Runs the routine to its next yield; WaitForSeconds waits in scaled time, WaitForSecondsRealtime in real time.</summary>
         static bool Advance(Routine r)
         {
             try {
@@ -265,7 +271,8 @@ namespace UnityEngine
                 Console.Error.WriteLine(e);
                 return false;
             }
-            r.until = clock + (r.it.Current is WaitForSeconds w ? w.seconds : 0);
+            r.real = r.it.Current is WaitForSecondsRealtime;
+            r.until = r.it.Current is WaitForSecondsRealtime t ? unscaled + t.seconds : clock + (r.it.Current is WaitForSeconds w ? w.seconds : 0);
             return true;
         }
 
@@ -274,6 +281,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public IEnumerator it;
             public double until;
+            public bool real;
         }
     }
 }
