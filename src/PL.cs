@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PL : MonoBehaviour
 {
-    private bool Up = true;
+    private bool Down = true;
     public float speed = 1f;
     public float upDown = 5f;
     public GameObject effect;
@@ -22,15 +22,15 @@ public class PL : MonoBehaviour
         if(Time.fixedUnscaledTime > 10f){
             upDown = 10f;
         }
-        // Moves left at speed while bouncing between y = 3 and 5.8; Up means moving down.
+        // Moves left at speed while bouncing between y = 3 and 5.8.
         if (transform.position.y < 3f) {
-            Up = false;
+            Down = false;
         }
         if (transform.position.y > 5.8f) {
-            Up = true;
+            Down = true;
         }
 
-        if (Up) {
+        if (Down) {
             transform.position = new Vector2(transform.position.x - speed * Time.deltaTime, transform.position.y - upDown * Time.deltaTime);
         } else {
             transform.position = new Vector2(transform.position.x - speed * Time.deltaTime, transform.position.y + upDown * Time.deltaTime);

@@ -9,8 +9,8 @@ public class PowerUpGen : MonoBehaviour
     /// </summary>
     public void SpawnPowerUp(Vector3 startPos)
     {
-        GameObject newPlant = randomPool.GetPooledObject();
-        newPlant.transform.position = startPos;
-        newPlant.SetActive(true);
+        GameObject newPowerUp = randomPool.GetPooledObject();
+        newPowerUp.transform.position = startPos;
+        newPowerUp.SetActive(true);
     }
 }
