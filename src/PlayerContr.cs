@@ -79,7 +79,7 @@ public class PlayerContr : MonoBehaviour
         }
         // Runs every frame while dead; timeScale 0 freezes the run until Pause sets it back to 1.
         if (Health <= 0) {
-            PlayerPrefs.SetFloat("lastscore", (int)Score.scoreValue);
+            PlayerPrefs.SetFloat("lastscore", Score.scoreValue);
             Time.timeScale = 0f;
             DoubleJump = false;
             // Candies are added to candycount only the first time health reaches zero in this
@@ -200,7 +200,7 @@ public class PlayerContr : MonoBehaviour
    IEnumerator dead(){
        yield return new WaitForSeconds(1f);
        PlayerPrefs.SetFloat("candycount", PlayerPrefs.GetFloat("candycount") + PlayerPrefs.GetFloat("candies"));
-       PlayerPrefs.SetFloat("lastscore", (int)Score.scoreValue);
+       PlayerPrefs.SetFloat("lastscore", Score.scoreValue);
        Time.timeScale = 0f;
    }
 
